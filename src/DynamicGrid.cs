@@ -1,0 +1,99 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using SimpleJSON;
+
+/// <summary>
+/// Adds one itemGo tile per entry of the downloaded "more_game" array. Needs a GridLayoutGroup on
+/// the same object.
+/// </summary>
+public class DynamicGrid : MonoBehaviour
+{
+    public int col;
+    public int row;
+    public GameObject itemGo;
+
+   
+	// Use this for initialization
+
+	void Start () {
+        string url = "http://203.0.113.10/configMoreGame.txt";
+        WWW request = new WWW(url);
+        StartCoroutine(WaitForRequest(request));
+        
+    }
+    IEnumerator WaitForRequest(WWW www)
+    {
+
+        // Suspends the coroutine until the download finishes, so error and data are read only
+        // afterwards.
+        yield return www;
+
+        // check for errors
+        if (www.error == null)
+        {
+            Debug.Log("WWW Ok!: " + www.data);
+            ParseJson(www.data);
+
+
+        }
+        else
+        {
+            Debug.Log("WWW Error: " + www.error);
+        }
+    }
+
+    void ParseJson(string strJson){
+        Debug.Log("x laf : " +strJson);
+        var dataJson = JSON.Parse(strJson);
+
+        RectTransform rect = gameObject.GetComponent<RectTransform>();
+        GridLayoutGroup grid = gameObject.GetComponent<GridLayoutGroup>();
+ 
+
+        JSONArray lstGame = dataJson["more_game"].AsArray;
+
+        for (int i = 0; i < lstGame.Count; i++)
+        {
+            var game = lstGame[i];
+
+
+            // Tiles are parented to the grid so its layout positions them. Local scale is forced
+            // back to one.
+            GameObject gameObjectLoop = Instantiate(itemGo, grid.transform) as GameObject;
+            gameObjectLoop.transform.localScale = new Vector3(1, 1, 1);  
+            Button getBtnGame = gameObjectLoop.GetComponent<Button>();
+
+
+            Debug.Log("Duwx lieu la "+game["name"]);
+            string nameGame = game["name"];
+            string linkGame = game["link"];
+            string imageGame = game["image"];
+
+            Debug.Log("URL IMAGE " + imageGame);
+        }
+    }
+
+
+    IEnumerator GetImage(string imageUrl, Image Abc)
+    {
+
+        WWW www = new WWW(imageUrl);
+        yield return www;
+        // The sprite spans the whole texture, with its pivot at the bottom-left corner.
+        Abc.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+    }
+    void myFunctionForOnClickEvent(string argument1, int argument2)
+    {
+       
+        print("CLIC " + argument1 +", "+argument2);
+        Application.OpenURL(argument1);
+
+    }
+
+
+
+}
