@@ -1,5 +1,4 @@
 using UnityEngine;
-using DentedPixel;
 
 /// <summary>
 /// Block bumped from below by the "TopPlayer" trigger. In coin mode it pays once per bump up to

@@ -1,7 +1,5 @@
 using UnityEngine;
 using CreativeSpore.SmartColliders;
-using DentedPixel;
-using UnityEngine.Advertisements;
 
 public class BoxQuestionHidenCheck : MonoBehaviour {
 	public  GameObject redmushRoom;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using DentedPixel;
-using UnityEngine.Advertisements;
 
 public class Boxquestion : MonoBehaviour {
 	public  GameObject redmushRoom;
