@@ -13,12 +13,13 @@ public class DynamicGrid : MonoBehaviour
     public int col;
     public int row;
     public GameObject itemGo;
+    // Where the more-games config is downloaded from.
+    public string url = "http://203.0.113.10/configMoreGame.txt";
 
    
 	// Use this for initialization
 
 	void Start () {
-        string url = "http://203.0.113.10/configMoreGame.txt";
         WWW request = new WWW(url);
         StartCoroutine(WaitForRequest(request));
         
@@ -72,6 +73,9 @@ public class DynamicGrid : MonoBehaviour
             string imageGame = game["image"];
 
             Debug.Log("URL IMAGE " + imageGame);
+            StartCoroutine(GetImage(imageGame, gameObjectLoop.GetComponent<Image>()));
+            int index = i;
+            getBtnGame.onClick.AddListener(() => myFunctionForOnClickEvent(linkGame, index));
         }
     }
 
