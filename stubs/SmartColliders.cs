@@ -2,25 +2,23 @@
 // reports it, and the player's controller with its last checkpoint.
 using UnityEngine;
 
-namespace CreativeSpore.SmartColliders
+namespace CreativeSpore.SmartColliders;
+public class SmartContactPoint
 {
-    public class SmartContactPoint
-    {
-        public Vector3 normal;
-        public Collider2D otherCollider;
-    }
+    public Vector3 normal;
+    public Collider2D otherCollider;
+}
 
-    public class SmartPlatformController : MonoBehaviour
-    {
-        public Transform CheckPoint;
+public class SmartPlatformController : MonoBehaviour
+{
+    public Transform CheckPoint;
 
-        // Puts the player back at its last checkpoint.
-        public void Kill()
+    // Puts the player back at its last checkpoint.
+    public void Kill()
+    {
+        if (CheckPoint != null)
         {
-            if (CheckPoint != null)
-            {
-                transform.position = CheckPoint.position;
-            }
+            transform.position = CheckPoint.position;
         }
     }
 }

@@ -6,32 +6,30 @@ using System.IO;
 using System.Net.Http;
 using System.Text;
 
-namespace UnityEngine
+namespace UnityEngine;
+public class WWW
 {
-    public class WWW
+    public readonly string url, error, data;
+    readonly byte[] bytes;
+
+    public WWW(string url)
     {
-        public readonly string url, error, data;
-        readonly byte[] bytes;
-
-        public WWW(string url)
+        this.url = url;
+        try
         {
-            this.url = url;
-            try
-            {
-                if (url.StartsWith("http"))
-                    using (HttpClient client = new HttpClient())
-                        bytes = client.GetByteArrayAsync(url).Result;
-                else
-                    bytes = File.ReadAllBytes(url);
-                data = Encoding.UTF8.GetString(bytes);
-            }
-            catch (Exception e)
-            {
-                error = (e.InnerException ?? e).Message;
-            }
+            if (url.StartsWith("http"))
+                using (HttpClient client = new HttpClient())
+                    bytes = client.GetByteArrayAsync(url).Result;
+            else
+                bytes = File.ReadAllBytes(url);
+            data = Encoding.UTF8.GetString(bytes);
         }
-
-        // The size is read from the PNG header; no pixels are decoded.
-        public Texture2D texture => new Texture2D(BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)));
+        catch (Exception e)
+        {
+            error = (e.InnerException ?? e).Message;
+        }
     }
+
+    // The size is read from the PNG header; no pixels are decoded.
+    public Texture2D texture => new Texture2D(BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20)));
 }
