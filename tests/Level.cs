@@ -17,20 +17,16 @@ public abstract class Level
     {
         Engine.Clear();
         AudioControler audio = new GameObject("audio").AddComponent<AudioControler>();
-        audio.soundBoxEatcoin = new AudioClip { name = "coin" };
-        audio.soundBoxEatRedMushroom = new AudioClip { name = "mushroom" };
-        audio.soundBox = new AudioClip { name = "box" };
+        (audio.soundBoxEatcoin, audio.soundBox) = (new AudioClip { name = "coin" }, new AudioClip { name = "box" });
     }
 
     protected static ControlManager Manager => ControlManager.Instance;
 
     // The script on a trigger collider, child of a block that holds the animator.
-    protected static T Script<T>(string tag = "Untagged") where T : MonoBehaviour
+    protected static T Script<T>() where T : MonoBehaviour
     {
-        GameObject block = new GameObject(typeof(T).Name + " block");
-        block.AddComponent<Animator>();
-        GameObject go = new GameObject(typeof(T).Name) { tag = tag };
-        go.transform.parent = block.transform;
+        GameObject go = new GameObject(typeof(T).Name);
+        go.transform.parent = new GameObject("block").AddComponent<Animator>().transform;
         go.AddComponent<BoxCollider2D>().isTrigger = true;
         return Wire(go.AddComponent<T>());
     }
@@ -43,9 +39,8 @@ public abstract class Level
             if (f.GetValue(script) != null) continue;
             if (f.FieldType == typeof(GameObject))
             {
-                GameObject go = new GameObject(f.Name);
-                go.SetActive(false);
-                f.SetValue(script, go);
+                f.SetValue(script, new GameObject(f.Name));
+                ((GameObject)f.GetValue(script)).SetActive(false);
             }
             else if (f.FieldType == typeof(SpriteRenderer))
                 f.SetValue(script, new GameObject(f.Name).AddComponent<SpriteRenderer>());
@@ -66,34 +61,17 @@ public abstract class Level
     }
 
     // A collider with that tag, on a child of a parent with parentTag.
-    protected static Collider2D Body(string tag, string parentTag = "Untagged")
+    protected static Collider2D Body(string tag, string parentTag = "Untagged", Transform parent = null)
     {
         GameObject go = new GameObject(tag) { tag = tag };
-        go.transform.parent = new GameObject(parentTag) { tag = parentTag }.transform;
+        go.transform.parent = parent ?? new GameObject(parentTag) { tag = parentTag }.transform;
         return go.AddComponent<BoxCollider2D>();
     }
 
-    protected static Collider2D Top(EventPlayer player)
-    {
-        GameObject top = new GameObject("TopPlayer") { tag = "TopPlayer" };
-        top.transform.parent = player.transform;
-        return top.AddComponent<BoxCollider2D>();
-    }
-
-    protected static void Touch(Component script, Collider2D other)
-    {
-        script.gameObject.SendMessage("OnTriggerEnter2D", other);
-    }
-
-    protected static void Collide(Component script, Collider2D other)
-    {
-        script.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other });
-    }
-
-    protected static void SmartTouch(Component script, Collider2D other, Vector3 normal)
-    {
-        script.gameObject.SendMessage("OnSmartTriggerStay2D", new SmartContactPoint { normal = normal, otherCollider = other });
-    }
+    protected static Collider2D Top(EventPlayer player) => Body("TopPlayer", parent: player.transform);
+    protected static void Touch(Component script, Collider2D other) => script.gameObject.SendMessage("OnTriggerEnter2D", other);
+    protected static void Collide(Component script, Collider2D other) => script.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other });
+    protected static void SmartTouch(Component script, Collider2D other, Vector3 normal) => script.gameObject.SendMessage("OnSmartTriggerStay2D", new SmartContactPoint { normal = normal, otherCollider = other });
 
     // What the scripts log while the action runs: sounds, links opened, achievements.
     protected static string Log(Action action)
