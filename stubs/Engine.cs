@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
+
 public static class Engine
 {
     internal static readonly List<GameObject> objects = new List<GameObject>();

@@ -2,6 +2,7 @@
 using System;
 
 namespace UnityEngine;
+
 public struct Vector2
 {
     public float x, y;

@@ -3,6 +3,7 @@
 using System.Text.Json;
 
 namespace SimpleJSON;
+
 public static class JSON
 {
     public static JSONNode Parse(string text) => new JSONNode(JsonDocument.Parse(text).RootElement);

@@ -3,6 +3,7 @@
 using UnityEngine;
 
 namespace CreativeSpore.SmartColliders;
+
 public class SmartContactPoint
 {
     public Vector3 normal;

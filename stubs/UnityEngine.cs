@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
+
 public class Object
 {
     public string name;

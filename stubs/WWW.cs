@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Text;
 
 namespace UnityEngine;
+
 public class WWW
 {
     public readonly string url, error, data;
