@@ -38,7 +38,9 @@ public class BulletObjLeft : MonoBehaviour
 
         _rigi.velocity = new Vector3(-1.9f, -0.7f, 0f);
 
-        // Lifetime cap: the bullet hides itself 1.2 s after launch if nothing hid it sooner.
+        // Lifetime cap: the bullet hides itself 1.2 s after launch if nothing hid it sooner; a
+        // timer left from an earlier launch is cancelled first so it cannot cut this one short.
+        CancelInvoke("HidenObj");
         Invoke("HidenObj", 1.2f);
     }
 

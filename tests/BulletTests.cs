@@ -88,5 +88,9 @@ public class BulletTests : Level
         Assert.False(enemy.gameObject.activeSelf);
         Collide(bullet, Body("Bullet"));
         Assert.Equal((false, 0f, true), (bullet.gameObject.activeSelf, bullet.transform.localPosition.x, rigi.isKinematic));
+        Engine.Step(0.5f);
+        bullet.StartBuillet(player.transform);
+        Engine.Step(0.9f);
+        Assert.True(bullet.gameObject.activeSelf);
     }
 }
