@@ -62,7 +62,7 @@ public class DynamicGrid : MonoBehaviour
 
             // Tiles are parented to the grid so its layout positions them. Local scale is forced
             // back to one.
-            GameObject gameObjectLoop = Instantiate(itemGo, grid.transform) as GameObject;
+            GameObject gameObjectLoop = Instantiate(itemGo, grid.transform);
             gameObjectLoop.transform.localScale = new Vector3(1, 1, 1);  
             Button getBtnGame = gameObjectLoop.GetComponent<Button>();
 
