@@ -80,19 +80,19 @@ public class DynamicGrid : MonoBehaviour
     }
 
 
-    IEnumerator GetImage(string imageUrl, Image Abc)
+    IEnumerator GetImage(string imageUrl, Image image)
     {
 
         WWW www = new WWW(imageUrl);
         yield return www;
         // The sprite spans the whole texture, with its pivot at the bottom-left corner.
-        Abc.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+        image.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
     }
-    void myFunctionForOnClickEvent(string argument1, int argument2)
+    void myFunctionForOnClickEvent(string link, int index)
     {
        
-        print("CLIC " + argument1 +", "+argument2);
-        Application.OpenURL(argument1);
+        print("CLIC " + link +", "+index);
+        Application.OpenURL(link);
 
     }
 
